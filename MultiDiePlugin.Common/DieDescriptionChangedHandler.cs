@@ -1,0 +1,4 @@
+namespace MultiDiePlugin.Common
+{
+	public delegate void DieDescriptionChangedHandler(string newText, IDieUnit dieCntrl);
+}
