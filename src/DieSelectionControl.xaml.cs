@@ -126,9 +126,9 @@ namespace MultiDiePlugin.ZENROTRO
 		{
 			get 
 			{
-				// Taking the value modulo 100 accepts both a plain number and an id, for example 5
+				// Taking 100 off an id accepts both a plain number and an id, for example 5
 				// and 105 both give die 5. Out-of-range values return null.
-				int dieId = dieNumber % 100;
+				int dieId = dieNumber > 100 ? dieNumber - 100 : dieNumber;
 				if (dieId < 1 || dieId > DieCount)
 				{
 					return null;
