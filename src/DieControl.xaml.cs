@@ -205,6 +205,7 @@ namespace MultiDiePlugin.ZENROTRO
 
 		private void tbDieDescription_TextChanged(object sender, TextChangedEventArgs e)
 		{
+			borderedLabel.Text = tbDieDescription.Text;
 			if (DieDescriptionChanged != null)
 			{
 				DieDescriptionChanged(tbDieDescription.Text, this);

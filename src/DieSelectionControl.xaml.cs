@@ -164,6 +164,10 @@ namespace MultiDiePlugin.ZENROTRO
 		private void UpdateDieLayout()
 		{
 			dieContainer.Children.Clear();
+			for (int id = 1; id <= DieCount; ++id)
+			{
+				dieContainer.Children.Add(GetDieById(id));
+			}
 		}
 
 		private Legend Legend { get; set; }
