@@ -41,7 +41,7 @@ namespace MultiDiePlugin.ZENROTRO
 		private Color _highlightColor = Colors.Transparent;
 		private Color _dieBackground = Colors.LightGray;
 		private string _colorKey;
-		private bool _userLabelForDescription = false;
+		private bool _useLabelForDescription = false;
 
 		public DieControl()
 		{
@@ -161,11 +161,11 @@ namespace MultiDiePlugin.ZENROTRO
 		{
 			get
 			{
-				return _userLabelForDescription;
+				return _useLabelForDescription;
 			}
 			set
 			{
-				_userLabelForDescription = value;
+				_useLabelForDescription = value;
 				textBlockDescriptionContainer.Visibility = value ? Visibility.Collapsed : Visibility.Visible;
 				borderedLabel.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
 			}

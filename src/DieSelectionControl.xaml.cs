@@ -277,10 +277,10 @@ namespace MultiDiePlugin.ZENROTRO
 
 		private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
-			AjustMultiDieSize(e.NewSize);
+			AdjustMultiDieSize(e.NewSize);
 		}
 
-		private void AjustMultiDieSize(Size newSize)
+		private void AdjustMultiDieSize(Size newSize)
 		{
 			double minSizeValue = Math.Min(newSize.Height, newSize.Width);
 			// The scale uses the smaller side, so the round container always fits. For example,
