@@ -66,8 +66,8 @@ namespace MultiDiePlugin.ZENROTRO
 				// on this offset of 100.
 				die.DieId = id+100;
 				die.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown;
-				die.DieColorKeyChanged += DieColorKeyChanged;
-				die.DieDescriptionChanged += mDieDescriptionChanged;
+				die.DieColorKeyChanged += Die_DieColorKeyChanged;
+				die.DieDescriptionChanged += Die_DieDescriptionChanged;
 			}
 
 			Legend = new Legend();
@@ -204,7 +204,7 @@ namespace MultiDiePlugin.ZENROTRO
 			}
 		}
 
-		private void DieColorKeyChanged(string oldKey, string newKey, DieControl dieCtrl)
+		private void Die_DieColorKeyChanged(string oldKey, string newKey, DieControl dieCtrl)
 		{
 			// The dictionary counts how many dies use each key. An entry is removed when its count
 			// would fall to zero.
@@ -251,7 +251,7 @@ namespace MultiDiePlugin.ZENROTRO
 
 		}
 
-		void mDieDescriptionChanged(string newText, IDieUnit dieCntrl)
+		void Die_DieDescriptionChanged(string newText, IDieUnit dieCntrl)
 		{
 			if (DieDescriptionChanged != null)
 			{
