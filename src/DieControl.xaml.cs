@@ -31,7 +31,7 @@ namespace MultiDiePlugin.ZENROTRO
 
 		public static readonly DependencyProperty DieCenterProperty =
 			DependencyProperty.RegisterAttached("DieCenter", typeof(double), typeof(DieControl),
-							new PropertyMetadata((double) (diam / 2)));
+							new PropertyMetadata(diam / 2));
 
 
 		internal event DieColorKeyChangedHandler DieColorKeyChanged;

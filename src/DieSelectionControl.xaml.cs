@@ -134,8 +134,7 @@ namespace MultiDiePlugin.ZENROTRO
 					return null;
 				}
 
-				DieControl die = GetDieById(dieId);
-				return die;
+				return GetDieById(dieId);
 			}
 		}
 
@@ -224,8 +223,7 @@ namespace MultiDiePlugin.ZENROTRO
 				return;
 			}
 			// A key with no legend entry is highlighted in yellow.
-			Color col = Legend.LegendPair.ContainsKey(newKey) ? Legend.LegendPair[newKey] : Colors.Yellow;
-			dieCtrl.HighlightColor = col;
+			dieCtrl.HighlightColor = Legend.LegendPair.ContainsKey(newKey) ? Legend.LegendPair[newKey] : Colors.Yellow;
 		}
 
 
